@@ -46,6 +46,7 @@ namespace LightPen3_Lite
 
         public int screenwidth;
         public int screenheight;
+        public TransparencyCanvas canvas;
 
         protected override void Dispose(bool disposing)
         {
@@ -349,8 +350,8 @@ namespace LightPen3_Lite
             screenheight = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
 
 
-            GetOsInfo _os = new GetOsInfo();  // 取得OS資訊
-            if (_os.getOSLegacy().ToString() == "Vista") { 
+            twoCanvas.GetOs _os = new twoCanvas.GetOs();  // 取得OS資訊
+            if (_os.getOs().ToString() == "Vista") { 
                 // 是 "Vista" ，主工具列移除綠色小人 btn_OSK !!
                 btn_OSK.Hide();
                 // Hide leaves Location unchanged, so Exit can still take the keyboard button's
