@@ -113,30 +113,35 @@ namespace LightPen3_Lite
             this.toolStripMenuItem_width_2.Name = "toolStripMenuItem_width_2";
             this.toolStripMenuItem_width_2.Size = new System.Drawing.Size(90, 22);
             this.toolStripMenuItem_width_2.Text = "2";
+            this.toolStripMenuItem_width_2.Click += new System.EventHandler(this.toolStripMenuItem_width_Click);
             // 
             // toolStripMenuItem_width_4
             // 
             this.toolStripMenuItem_width_4.Name = "toolStripMenuItem_width_4";
             this.toolStripMenuItem_width_4.Size = new System.Drawing.Size(90, 22);
             this.toolStripMenuItem_width_4.Text = "4";
+            this.toolStripMenuItem_width_4.Click += new System.EventHandler(this.toolStripMenuItem_width_Click);
             // 
             // toolStripMenuItem_width_6
             // 
             this.toolStripMenuItem_width_6.Name = "toolStripMenuItem_width_6";
             this.toolStripMenuItem_width_6.Size = new System.Drawing.Size(90, 22);
             this.toolStripMenuItem_width_6.Text = "6";
+            this.toolStripMenuItem_width_6.Click += new System.EventHandler(this.toolStripMenuItem_width_Click);
             // 
             // toolStripMenuItem_width_8
             // 
             this.toolStripMenuItem_width_8.Name = "toolStripMenuItem_width_8";
             this.toolStripMenuItem_width_8.Size = new System.Drawing.Size(90, 22);
             this.toolStripMenuItem_width_8.Text = "8";
+            this.toolStripMenuItem_width_8.Click += new System.EventHandler(this.toolStripMenuItem_width_Click);
             // 
             // toolStripMenuItem_width_10
             // 
             this.toolStripMenuItem_width_10.Name = "toolStripMenuItem_width_10";
             this.toolStripMenuItem_width_10.Size = new System.Drawing.Size(90, 22);
             this.toolStripMenuItem_width_10.Text = "10";
+            this.toolStripMenuItem_width_10.Click += new System.EventHandler(this.toolStripMenuItem_width_Click);
             // 
             // btn_RedPen
             // 
@@ -382,31 +387,59 @@ namespace LightPen3_Lite
         // 粗細 (直條式選單)
         private void btn_WidthOfPen_Click(object sender, EventArgs e)
         {
+            // The menu opens beside the button, on the side facing the screen.
+            if (IsLeftSide)
+                contextMenuStrip_Width.Show(btn_WidthOfPen, new Point(btn_WidthOfPen.Width, 0), ToolStripDropDownDirection.Right);
+            else
+                contextMenuStrip_Width.Show(btn_WidthOfPen, new Point(0, 0), ToolStripDropDownDirection.Left);
+        }
+
+        // Each menu item's text is its pen width.
+        private void toolStripMenuItem_width_Click(object sender, EventArgs e)
+        {
+            canvas.PenWidth = float.Parse(((ToolStripMenuItem)sender).Text);
         }
 
         // Mouse (模式切換)
         private void btn_Mouse_CheckedChanged(object sender, EventArgs e)
         {
+            // The canvas is hidden, not cleared, so the drawing is back with the next pen.
+            if (btn_Mouse.Checked) canvas.Hide();
         }
 
         // RedPen (模式切換)
         private void btn_RedPen_CheckedChanged(object sender, EventArgs e)
         {
+            if (btn_RedPen.Checked)
+            {
+                canvas.PenColor = Color.Red;
+                canvas.Show();
+                this.BringToFront();
+            }
         }
 
         // 離開
         private void btn_Exit_Click(object sender, EventArgs e)
         {
+            Application.Exit();
         }
 
         // 儲存
         private void btn_Save_Click(object sender, EventArgs e)
         {
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = "PNG|*.png";
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    canvas.Drawing.Save(dialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
+                }
+            }
         }
 
         private void btn_EditorTool_Click(object sender, EventArgs e)
         {
-
+            new Setting().Show();
         }
     }
 

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace LightPen3_Lite
@@ -19,6 +20,12 @@ namespace LightPen3_Lite
 
         private System.ComponentModel.IContainer components = null;
 
+        public Color PenColor = Color.Red;
+        public float PenWidth = 2;
+        // The strokes drawn so far, kept through repaints and while the canvas is hidden.
+        public Bitmap Drawing;
+        private Point lastPoint;
+
         public TransparencyCanvas()
         {
             InitializeComponent();
@@ -28,6 +35,33 @@ namespace LightPen3_Lite
             // Uses the full bounds rather than the working area, so the canvas also covers the
             // taskbar.
             this.Height = Screen.PrimaryScreen.Bounds.Height;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Location = Screen.PrimaryScreen.Bounds.Location;
+            Drawing = new Bitmap(this.Width, this.Height);
+        }
+
+        private void TransparencyCanvas_MouseDown(object sender, MouseEventArgs e)
+        {
+            lastPoint = e.Location;
+        }
+
+        // A drag with the left button draws a line from the last point in the pen's colour and width.
+        private void TransparencyCanvas_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+            using (Graphics g = Graphics.FromImage(Drawing))
+            using (Pen pen = new Pen(PenColor, PenWidth))
+            {
+                pen.StartCap = pen.EndCap = LineCap.Round;
+                g.DrawLine(pen, lastPoint, e.Location);
+            }
+            lastPoint = e.Location;
+            Invalidate();
+        }
+
+        private void TransparencyCanvas_Paint(object sender, PaintEventArgs e)
+        {
+            e.Graphics.DrawImage(Drawing, 0, 0);
         }
 
         protected override CreateParams CreateParams
@@ -69,6 +103,9 @@ namespace LightPen3_Lite
             this.ShowInTaskbar = false;
             this.Text = "TransparencyCanvas";
             this.TopMost = true;
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.TransparencyCanvas_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.TransparencyCanvas_MouseMove);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.TransparencyCanvas_Paint);
             this.ResumeLayout(false);
         }
 
