@@ -1377,6 +1377,10 @@ namespace twoCanvas
                         eP2Buffer_Draw();
                     }
 
+                    // The live points are finished too, so the next touch does not join this one.
+                    ePoint.Clear();
+                    ePoint2.Clear();
+
                     // Only pad 1's eraser counter is reset here. ePointEraser2 keeps its count
                     // into the next touch.
                     if (ePointEraser.Count > 0)

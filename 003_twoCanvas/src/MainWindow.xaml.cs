@@ -5,6 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Ink;
+using System.Windows.Documents;
+using System.Windows.Media.Imaging;
+using System.Runtime.InteropServices;
 
 using System.Drawing;
 using System.Windows.Forms;
@@ -16,6 +19,86 @@ namespace twoCanvas
     /// </summary>
     public partial class MainWindow : Window
     {
+        // WM_COPYDATA carries the touch packets from the companion window titled spName.
+        const int WM_COPYDATA = 0x004A;
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct COPYDATASTRUCT
+        {
+            public IntPtr dwData;
+            public int cbData;
+            public IntPtr lpData;
+        }
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
+
+        // True creates and shows frmCheck, which lists every touch point taken.
+        bool DebugMode = false;
+        FrmPointsCheck frmCheck;
+        string spName = "TouchSender";
+        string Docfile = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+
+        int Objectoffset = 50;
+        int Pencounter = 5;
+        int arrayPointDistance = 30;
+        int EraserCounterLimit = 3;
+        double MinPenWidth = 3;
+        double twoPointsDistance = 50;
+
+        bool isInkTwo = true;
+        bool VirtualDraw, VirtualDraw2, onePoint, WidePen2Mode, WidePen2Mode2;
+        int dataCount, DrawAreaHight, ControlHight;
+        int penModeNow2, penModeBuffer2;
+
+        System.Windows.Point OneRedLeftToppos, OneBlueLeftToppos, OneGreenLeftToppos, OneWhiteLeftToppos,
+            OneThinPenLeftToppos, OneWidePenLeftToppos, OneWide2PenLeftToppos, OneEraseLeftToppos,
+            OneEraseAllLeftToppos, OneExitLeftToppos, OneLoadIMGLeftToppos, OneLoadIMG2LeftToppos,
+            TwoRedLeftToppos, TwoBlueLeftToppos, TwoGreenLeftToppos, TwoWhiteLeftToppos,
+            TwoThinPenLeftToppos, TwoWidePenLeftToppos, TwoWide2PenLeftToppos, TwoEraseLeftToppos,
+            TwoEraseAllLeftToppos, TwoSaveTwoLeftToppos, DualFunctionChangeLeftToppos;
+
+        System.Drawing.Drawing2D.GraphicsPath path1 = new System.Drawing.Drawing2D.GraphicsPath(), path2 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path3 = new System.Drawing.Drawing2D.GraphicsPath(), path4 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path5 = new System.Drawing.Drawing2D.GraphicsPath(), path6 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path7 = new System.Drawing.Drawing2D.GraphicsPath(), path8 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path9 = new System.Drawing.Drawing2D.GraphicsPath(), path10 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path11 = new System.Drawing.Drawing2D.GraphicsPath(), path12 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path21 = new System.Drawing.Drawing2D.GraphicsPath(), path22 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path23 = new System.Drawing.Drawing2D.GraphicsPath(), path24 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path25 = new System.Drawing.Drawing2D.GraphicsPath(), path28 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path29 = new System.Drawing.Drawing2D.GraphicsPath(), path30 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path31 = new System.Drawing.Drawing2D.GraphicsPath(), path32 = new System.Drawing.Drawing2D.GraphicsPath(),
+            path33 = new System.Drawing.Drawing2D.GraphicsPath();
+
+        // Live points of the stroke in progress (ePoint) and all points of that stroke (ePointBuffer), per pad.
+        List<System.Windows.Point> ePoint = new List<System.Windows.Point>(), ePoint2 = new List<System.Windows.Point>(),
+            ePointBuffer = new List<System.Windows.Point>(), ePoint2Buffer = new List<System.Windows.Point>(),
+            ePointEraser = new List<System.Windows.Point>(), ePointEraser2 = new List<System.Windows.Point>();
+        System.Windows.Point ePoint_lastPoint, ePoint2_lastPoint;
+        StylusPointCollection newPointCollection;
+        StrokeCollection src_eP_Buffer = new StrokeCollection(), src_eP2_Buffer = new StrokeCollection();
+
+        DrawingAttributes da1 = new DrawingAttributes(), da2 = new DrawingAttributes();
+        MyAdorner adorner2;
+        AdornerLayer adornerlayer2;
+
+        System.Windows.Forms.Timer poolingTimer, poolingTimer2, poolingTimer3;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            MoveToNonPrimaryScreen(false);
+            if (DebugMode)
+            {
+                frmCheck = new FrmPointsCheck();
+                frmCheck.Show();
+            }
+        }
+
         // ERASE
         private void ink2Erase_Click(object sender, RoutedEventArgs e)
         {
@@ -151,6 +234,7 @@ namespace twoCanvas
             // the hit areas are built in Loaded, before anything else. They are computed only once
             // and match the layout at load time.
             GetinitialObjectPos();
+            adornerlayer2 = AdornerLayer.GetAdornerLayer(img_Ink2);
 
             ink1_Draw.Background = System.Windows.Media.Brushes.DarkGreen;
             ink2_Draw.Background = System.Windows.Media.Brushes.DarkGreen;
@@ -261,6 +345,7 @@ namespace twoCanvas
             OneEraseAllLeftToppos = ink1EraseAll.PointToScreen(new System.Windows.Point(0, 0));
             OneExitLeftToppos = ink1Exit.PointToScreen(new System.Windows.Point(0, 0));
             OneLoadIMGLeftToppos = btn_ImgBackgroung.PointToScreen(new System.Windows.Point(0, 0));
+            OneLoadIMG2LeftToppos = btn_ImgBackgroung_.PointToScreen(new System.Windows.Point(0, 0));
  
             TwoSaveTwoLeftToppos = btn_allInkSave.PointToScreen(new System.Windows.Point(0, 0));
             DualFunctionChangeLeftToppos = btn_inkChange.PointToScreen(new System.Windows.Point(0, 0));
@@ -714,7 +799,7 @@ namespace twoCanvas
                 {
                     SendMessage(winPtr, 32785, 0, 0);
                 }
-                btn_ImgBackgroung.PreviewMouseDown += btn_ImgBackgroung_PreviewMouseDown;
+                btn_ImgBackgroung_PreviewMouseDown(null, null);
                 poolingTimer = new System.Windows.Forms.Timer();
                 poolingTimer.Tick += new EventHandler(poolingTimer_Tick);
                 poolingTimer.Interval = 500;
@@ -750,6 +835,251 @@ namespace twoCanvas
             s.Draw(dc);
             dc.Close();
             return s;
+        }
+        private void ink2ColorWhite_Click(object sender, RoutedEventArgs e)
+        {
+            da2.Color = System.Windows.Media.Color.FromRgb(255, 255, 255);
+            da2.FitToCurve = true;
+            ink2_Draw.EditingMode = System.Windows.Controls.InkCanvasEditingMode.Ink;
+            ink2_Draw.DefaultDrawingAttributes = da2;
+
+            img_Ink2.Source = GetBitmapSource(twoCanvas.Properties.Resources.img_WhitePen);
+            img_Ink2.Visibility = Visibility.Visible;
+            if (adornerlayer2 != null) { adornerlayer2.Remove(adorner2); }
+            adorner2 = new MyAdorner(img_Ink2, 5);
+            adornerlayer2.Add(adorner2);
+            penModeNow2 = 5;
+            penModeBuffer2 = penModeNow2;
+            btn_PenEffectShow2(ink2ColorWhite);
+        }
+
+        // Marks the chosen tool button of pad 2 with a thick border.
+        private void btn_PenEffectShow2(System.Windows.Controls.Button chosen)
+        {
+            foreach (System.Windows.Controls.Button b in new[] { ink2Erase, ink2ColorRed, ink2ColorBlue, ink2ColorGreen, ink2ColorWhite })
+            {
+                b.BorderThickness = new Thickness(b == chosen ? 4 : 1);
+            }
+        }
+
+        // Pad 1's tools, as the pad-2 ones above.
+        private void ink1Erase_Click(object sender, RoutedEventArgs e)
+        {
+            ink1_Draw.EditingModeInverted = InkCanvasEditingMode.EraseByPoint;
+            ink1_Draw.EraserShape = new EllipseStylusShape(10, 10);
+            ink1_Draw.EditingMode = InkCanvasEditingMode.EraseByPoint;
+            img_Ink1.Source = GetBitmapSource(twoCanvas.Properties.Resources.EraseRect);
+            img_Ink1.Visibility = Visibility.Visible;
+        }
+
+        private void ink1EraseAll_Click(object sender, RoutedEventArgs e)
+        {
+            ink1_Draw.Strokes.Clear();
+        }
+
+        private void ink1ColorRed_Click(object sender, RoutedEventArgs e)
+        {
+            ink1Pen(System.Windows.Media.Color.FromRgb(255, 0, 0), twoCanvas.Properties.Resources.img_RedPen);
+        }
+
+        private void ink1ColorBlue_Click(object sender, RoutedEventArgs e)
+        {
+            ink1Pen(System.Windows.Media.Color.FromRgb(0, 0, 255), twoCanvas.Properties.Resources.img_BluePen);
+        }
+
+        private void ink1ColorGreen_Click(object sender, RoutedEventArgs e)
+        {
+            ink1Pen(System.Windows.Media.Color.FromRgb(0, 255, 0), twoCanvas.Properties.Resources.img_GreenPen);
+        }
+
+        private void ink1ColorWhite_Click(object sender, RoutedEventArgs e)
+        {
+            ink1Pen(System.Windows.Media.Color.FromRgb(255, 255, 255), twoCanvas.Properties.Resources.img_WhitePen);
+        }
+
+        private void ink1Pen(System.Windows.Media.Color color, System.Drawing.Bitmap image)
+        {
+            da1.Color = color;
+            da1.FitToCurve = true;
+            ink1_Draw.EditingMode = System.Windows.Controls.InkCanvasEditingMode.Ink;
+            ink1_Draw.DefaultDrawingAttributes = da1;
+            img_Ink1.Source = GetBitmapSource(image);
+            img_Ink1.Visibility = Visibility.Visible;
+        }
+
+        // Pen widths. The touch code draws a round tip with da.Height for the thin pen
+        // (MinPenWidth) and for Wide2Pen (WidePen2Mode), and a rectangle tip for WidePen.
+        private void ink1ThinPen_Click(object sender, RoutedEventArgs e)
+        {
+            WidePen2Mode = false;
+            setPenWidth(da1, ink1_Draw, MinPenWidth);
+        }
+
+        private void ink1WidePen_Click(object sender, RoutedEventArgs e)
+        {
+            WidePen2Mode = false;
+            setPenWidth(da1, ink1_Draw, MinPenWidth * 3);
+        }
+
+        private void ink1Wide2Pen_Click(object sender, RoutedEventArgs e)
+        {
+            WidePen2Mode = true;
+            setPenWidth(da1, ink1_Draw, MinPenWidth * 6);
+        }
+
+        private void ink2ThinPen_Click(object sender, RoutedEventArgs e)
+        {
+            WidePen2Mode2 = false;
+            setPenWidth(da2, ink2_Draw, MinPenWidth);
+        }
+
+        private void ink2WidePen_Click(object sender, RoutedEventArgs e)
+        {
+            WidePen2Mode2 = false;
+            setPenWidth(da2, ink2_Draw, MinPenWidth * 3);
+        }
+
+        private void ink2Wide2Pen_Click(object sender, RoutedEventArgs e)
+        {
+            WidePen2Mode2 = true;
+            setPenWidth(da2, ink2_Draw, MinPenWidth * 6);
+        }
+
+        private void setPenWidth(DrawingAttributes da, InkCanvas ink, double width)
+        {
+            da.Width = da.Height = width;
+            ink.DefaultDrawingAttributes = da;
+        }
+
+        private void ink1Exit_Click(object sender, RoutedEventArgs e)
+        {
+            System.Windows.Application.Current.Shutdown();
+        }
+
+        // One pad: ink1 across the full width and pad 2 hidden; the strokes of a second touch
+        // still go to ink2_Draw and are moved onto ink1_Draw. Two pads: each half the screen.
+        private void btn_inkChange_Click(object sender, RoutedEventArgs e)
+        {
+            isInkTwo = !isInkTwo;
+            Grid.SetColumnSpan(ink1_Draw, isInkTwo ? 1 : 2);
+            ink2_Draw.Visibility = isInkTwo ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        // The board of the one pad ("001") or of both pads ("002").
+        private void setInitialBackGround()
+        {
+            ink1_Draw.Background = System.Windows.Media.Brushes.DarkGreen;
+        }
+
+        private void setTwoInitialBackGround()
+        {
+            ink1_Draw.Background = ink2_Draw.Background = System.Windows.Media.Brushes.DarkGreen;
+        }
+
+        // A picture from a file becomes the board of pad 1 (btn_ImgBackgroung) or pad 2 (btn_ImgBackgroung_).
+        private void btn_ImgBackgroung_Click(object sender, RoutedEventArgs e)
+        {
+            loadBackground(ink1_Draw);
+        }
+
+        private void btn_ImgBackgroung2_Click(object sender, RoutedEventArgs e)
+        {
+            loadBackground(ink2_Draw);
+        }
+
+        private void loadBackground(InkCanvas ink)
+        {
+            Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
+            dialog.Filter = "Images|*.png;*.jpg;*.jpeg;*.bmp;*.gif";
+            if (dialog.ShowDialog() == true)
+            {
+                ink.Background = new ImageBrush(new BitmapImage(new Uri(dialog.FileName)));
+            }
+        }
+
+        private void btn_allInkSave_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            btn_ImgBackgroung.IsEnabled = false;
+        }
+
+        // Saves the ink of both pads in one ISF file; pad 2's strokes are moved right by half
+        // the screen width, to where they were drawn.
+        private void btn_allInkSave_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
+            dialog.Filter = "Ink|*.isf";
+            if (dialog.ShowDialog() == true)
+            {
+                StrokeCollection all = ink1_Draw.Strokes.Clone();
+                StrokeCollection two = ink2_Draw.Strokes.Clone();
+                two.Transform(new Matrix(1, 0, 0, 1, SystemParameters.PrimaryScreenWidth / 2, 0), false);
+                all.Add(two);
+                using (System.IO.FileStream stream = new System.IO.FileStream(dialog.FileName, System.IO.FileMode.Create))
+                {
+                    all.Save(stream);
+                }
+            }
+        }
+
+        // The one-pad mode keeps both control strips where they are, so both are tested.
+        public void CheckArea3(int x, int y)
+        {
+            CheckArea1(x, y);
+            CheckArea2(x, y);
+        }
+
+        // Finishes a pad's buffered points as one stroke and empties the buffer.
+        private void ePBuffer_Draw()
+        {
+            ink1_Draw.Strokes.Add(bufferStroke(ePointBuffer, da1, WidePen2Mode));
+            ePointBuffer.Clear();
+        }
+
+        private void eP2Buffer_Draw()
+        {
+            ink2_Draw.Strokes.Add(bufferStroke(ePoint2Buffer, da2, WidePen2Mode2));
+            ePoint2Buffer.Clear();
+        }
+
+        // Draws the bridge points; they stay in ePoint / ePoint2 to start the next segment.
+        private void drawSurplusStroke()
+        {
+            if (ePoint.Count > 0) ink1_Draw.Strokes.Add(bufferStroke(ePoint, da1, WidePen2Mode));
+            if (ePoint2.Count > 0) ink2_Draw.Strokes.Add(bufferStroke(ePoint2, da2, WidePen2Mode2));
+        }
+
+        // A stroke through the points in the pad's colour and width, with the tip rules of the touch code.
+        private Stroke bufferStroke(List<System.Windows.Point> points, DrawingAttributes da, bool widePen2)
+        {
+            Stroke stroke = new Stroke(new StylusPointCollection(points));
+            stroke.DrawingAttributes.Color = da.Color;
+            stroke.DrawingAttributes.FitToCurve = da.FitToCurve;
+            stroke.DrawingAttributes.Width = da.Width;
+            if (da.Height == MinPenWidth || widePen2)
+            {
+                stroke.DrawingAttributes.Height = da.Height;
+                stroke.DrawingAttributes.StylusTip = StylusTip.Ellipse;
+            }
+            else
+            {
+                stroke.DrawingAttributes.StylusTip = StylusTip.Rectangle;
+            }
+            return setStroke(stroke);
+        }
+
+        private void save_ePoint_lastPoint()
+        {
+            if (ePoint.Count > 0) ePoint_lastPoint = ePoint[ePoint.Count - 1];
+        }
+
+        private void save_ePoint2_lastPoint()
+        {
+            if (ePoint2.Count > 0) ePoint2_lastPoint = ePoint2[ePoint2.Count - 1];
+        }
+
+        private BitmapSource GetBitmapSource(Bitmap image)
+        {
+            return MyAdorner.GetBitmapSource(image);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace twoCanvas
             }
         }
 
-        private BitmapSource GetBitmapSource(Bitmap myImage)
+        internal static BitmapSource GetBitmapSource(Bitmap myImage)
         {
             // Each call makes and frees one GDI bitmap handle, so every render does this once.
             IntPtr bmpPt = myImage.GetHbitmap();
