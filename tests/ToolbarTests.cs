@@ -53,6 +53,13 @@ namespace Tests
         }
 
         [Fact]
+        public void StartPlacesTheToolbarAtTheRightScreenEdge()
+        {
+            Assert.Equal(toolbar.screenwidth, toolbar.Right);
+            Assert.False(toolbar.canvas.Visible);
+        }
+
+        [Fact]
         public void WidthMenuItemSetsThePenWidth()
         {
             toolbar.toolStripMenuItem_width_6.PerformClick();
@@ -117,7 +124,7 @@ namespace Tests
         {
             toolbar.btn_RedPen.Checked = true;
             toolbar.btn_Exit.PerformClick();
-            Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Visible));
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible);
         }
 
         [Fact]
