@@ -52,7 +52,24 @@ namespace Tests
         public void PollShowsTheOverlayWhileTheShowRuns()
         {
             // Mono reads WindowState back as Normal once the form is mapped, so only Visible is checked.
-            WithShowRunning(true, overlay => Assert.True(PumpUntil(() => overlay.Visible, 3000)));
+            WithShowRunning(true, overlay =>
+            {
+                Assert.True(PumpUntil(() => overlay.Visible, 3000));
+                Assert.Equal(10000, overlay.poolingTimer.Interval);
+            });
+        }
+
+        [Fact]
+        public void PollKeepsOneSecondWhileTheSettingWindowIsOpen()
+        {
+            var setting = new Setting();
+            setting.Show();
+            WithShowRunning(true, overlay =>
+            {
+                Assert.True(PumpUntil(() => overlay.Visible, 3000));
+                Assert.Equal(1000, overlay.poolingTimer.Interval);
+            });
+            setting.Close();
         }
 
         [Fact]
