@@ -138,9 +138,9 @@ namespace twoCanvas
 
                                                     stk1 = setStroke(stk1);
                                                     ink1_Draw.Strokes.Add(stk1);
-                                                    // Every segment is also kept in src_eP_Buffer. The
-                                                    // reset paths clear this list together with the
-                                                    // point buffers whenever a stroke is ended.
+                                                    // Every segment is also kept in src_eP_Buffer, so
+                                                    // that the stroke ePBuffer_Draw makes of the whole
+                                                    // buffer takes their place.
                                                     src_eP_Buffer.Add(stk1);
                                                     ePoint.RemoveRange(0, Pencounter);
                                                     #endregion

@@ -235,6 +235,10 @@ namespace twoCanvas
             // and match the layout at load time.
             GetinitialObjectPos();
             adornerlayer2 = AdornerLayer.GetAdornerLayer(img_Ink2);
+            // Pad 2's buttons remove the adorner before they add theirs, so it starts with one
+            // that draws nothing.
+            adorner2 = new MyAdorner(img_Ink2, 0);
+            adornerlayer2.Add(adorner2);
 
             ink1_Draw.Background = System.Windows.Media.Brushes.DarkGreen;
             ink2_Draw.Background = System.Windows.Media.Brushes.DarkGreen;
@@ -1028,24 +1032,48 @@ namespace twoCanvas
             CheckArea2(x, y);
         }
 
-        // Finishes a pad's buffered points as one stroke and empties the buffer.
+        // Finishes a pad's buffered points as one stroke, in place of the segments drawn while
+        // the touch moved, and empties the buffer.
         private void ePBuffer_Draw()
         {
+            removeSegments(src_eP_Buffer);
             ink1_Draw.Strokes.Add(bufferStroke(ePointBuffer, da1, WidePen2Mode));
             ePointBuffer.Clear();
         }
 
         private void eP2Buffer_Draw()
         {
+            removeSegments(src_eP2_Buffer);
             ink2_Draw.Strokes.Add(bufferStroke(ePoint2Buffer, da2, WidePen2Mode2));
             ePoint2Buffer.Clear();
+        }
+
+        // Takes each segment off the pad that still holds it: in one-pad mode pad 2's strokes
+        // are on ink1_Draw, and an erase or Clear may have taken some already.
+        private void removeSegments(StrokeCollection segments)
+        {
+            foreach (Stroke segment in segments)
+            {
+                if (!ink1_Draw.Strokes.Remove(segment))
+                {
+                    ink2_Draw.Strokes.Remove(segment);
+                }
+            }
+            segments.Clear();
         }
 
         // Draws the bridge points; they stay in ePoint / ePoint2 to start the next segment.
         private void drawSurplusStroke()
         {
-            if (ePoint.Count > 0) ink1_Draw.Strokes.Add(bufferStroke(ePoint, da1, WidePen2Mode));
-            if (ePoint2.Count > 0) ink2_Draw.Strokes.Add(bufferStroke(ePoint2, da2, WidePen2Mode2));
+            if (ePoint.Count > 0)
+            {
+                ink1_Draw.Strokes.Add(bufferStroke(ePoint, da1, WidePen2Mode));
+            }
+
+            if (ePoint2.Count > 0)
+            {
+                ink2_Draw.Strokes.Add(bufferStroke(ePoint2, da2, WidePen2Mode2));
+            }
         }
 
         // A stroke through the points in the pad's colour and width, with the tip rules of the touch code.
@@ -1069,12 +1097,18 @@ namespace twoCanvas
 
         private void save_ePoint_lastPoint()
         {
-            if (ePoint.Count > 0) ePoint_lastPoint = ePoint[ePoint.Count - 1];
+            if (ePoint.Count > 0)
+            {
+                ePoint_lastPoint = ePoint[ePoint.Count - 1];
+            }
         }
 
         private void save_ePoint2_lastPoint()
         {
-            if (ePoint2.Count > 0) ePoint2_lastPoint = ePoint2[ePoint2.Count - 1];
+            if (ePoint2.Count > 0)
+            {
+                ePoint2_lastPoint = ePoint2[ePoint2.Count - 1];
+            }
         }
 
         private BitmapSource GetBitmapSource(Bitmap image)
