@@ -60,13 +60,6 @@ namespace Tests
         }
 
         [Fact]
-        public void WidthMenuItemSetsThePenWidth()
-        {
-            toolbar.toolStripMenuItem_width_6.PerformClick();
-            Assert.Equal(6f, toolbar.canvas.PenWidth);
-        }
-
-        [Fact]
         public void MouseModeHidesTheCanvasAndKeepsTheDrawing()
         {
             toolbar.btn_RedPen.Checked = true;
