@@ -29,12 +29,13 @@ namespace Tests
             return done();
         }
 
-        static void WithShowRunning(bool activePPT, Action<EDIppt> check)
+        static void WithShowRunning(bool activePPT, Action<EDIppt> check, Action<EDIppt> before = null)
         {
             LightPen3_Lite.Properties.Settings.Default.ActivePPT = activePPT;
             LightPen3_Lite.Properties.Settings.Default.Save();
             var overlay = StartOverlay();
             Assert.True(PumpUntil(() => !overlay.Visible, 2000));
+            before?.Invoke(overlay);
             var show = Process.Start("xterm", "-class screenClass");
             try
             {
@@ -68,6 +69,27 @@ namespace Tests
             {
                 Assert.True(PumpUntil(() => overlay.Visible, 3000));
                 Assert.Equal(1000, overlay.poolingTimer.Interval);
+            });
+            setting.Close();
+        }
+
+        [Fact]
+        public void PollForASecondShowShowsTheOverlayOnceAndLeavesTheFocusAlone()
+        {
+            var setting = new Setting();
+            setting.Show();
+            WithShowRunning(true, overlay =>
+            {
+                Assert.True(PumpUntil(() => overlay.Visible, 3000));
+                Win32Api.SetForegroundWindow(setting.Handle);
+                PumpUntil(() => false, 1500);
+                // SetFocus answers with the window that had the focus.
+                Assert.Equal(setting.Handle, Win32Api.SetFocus(setting.Handle));
+            }, overlay =>
+            {
+                // As a first show leaves it: maximized and hidden.
+                overlay.WindowState = FormWindowState.Maximized;
+                overlay.Hide();
             });
             setting.Close();
         }
