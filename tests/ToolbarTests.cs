@@ -47,6 +47,7 @@ namespace Tests
             toolbar.toolStripMenuItem_width_10.PerformClick();
             toolbar.btn_RedPen.Checked = true;
             Assert.True(toolbar.canvas.Visible);
+            Assert.Equal(Screen.PrimaryScreen.Bounds, toolbar.canvas.Bounds);
             Drag(100, 200, 100);
             Assert.InRange(RedRowsAt(toolbar.canvas.Drawing, 150), 9, 11);
             Assert.Equal(0, RedRowsAt(toolbar.canvas.Drawing, 250));
