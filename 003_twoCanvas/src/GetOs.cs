@@ -42,8 +42,8 @@ namespace twoCanvas
                             osStr = "Windows 95";
                             break;
                         case 10:
-                            int revision = osInfo.Version.Revision;
-                            if (revision.ToString() == "2222A")
+                            int build = osInfo.Version.Build;
+                            if (build == 2222)
                                 osStr = "Windows 98 Second Edition";
                             else
                                 osStr = "Windows 98";

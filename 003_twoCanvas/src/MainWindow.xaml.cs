@@ -668,7 +668,7 @@ namespace twoCanvas
            
             // The timer is stopped first so the handler runs once per touch, even if the action
             // pumps messages long enough for another tick to arrive.
-            poolingTimer.Stop();
+            ((System.Windows.Forms.Timer)sender).Stop();
             // The load runs only if btn_ImgBackgroung is disabled at tick time, which is the state
             // its PreviewMouseDown handler leaves it in. Both buttons are enabled again afterwards
             // in either case.
@@ -692,7 +692,7 @@ namespace twoCanvas
         private void poolingTimer3_Tick(object sender, EventArgs e)
         {
 
-            poolingTimer3.Stop();
+            ((System.Windows.Forms.Timer)sender).Stop();
             btn_ImgBackgroung2_Click(null, null);
             IntPtr winPtr = FindWindow(null, spName);
             if (winPtr != System.IntPtr.Zero)
@@ -709,7 +709,7 @@ namespace twoCanvas
         private void poolingTimer2_Tick(object sender, EventArgs e)
         {
 
-            poolingTimer2.Stop();
+            ((System.Windows.Forms.Timer)sender).Stop();
             btn_allInkSave_Click(null, null);
             IntPtr winPtr = FindWindow(null, spName);
             if (winPtr != System.IntPtr.Zero)

@@ -40,19 +40,19 @@ namespace twoCanvas
             switch (penMode.ToString())
             {
                 case "1":
-                    drawing.DrawImage(GetBitmapSource(Properties.Resources.EraseRect), adornedElementRect);
+                    using (Bitmap image = Properties.Resources.EraseRect) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
                 case "2":
-                    drawing.DrawImage(GetBitmapSource(Properties.Resources.img_RedPen), adornedElementRect);
+                    using (Bitmap image = Properties.Resources.img_RedPen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
                 case "3":
-                    drawing.DrawImage(GetBitmapSource(Properties.Resources.img_BluePen), adornedElementRect);
+                    using (Bitmap image = Properties.Resources.img_BluePen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
                 case "4":
-                    drawing.DrawImage(GetBitmapSource(Properties.Resources.img_GreenPen), adornedElementRect);
+                    using (Bitmap image = Properties.Resources.img_GreenPen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
                 case "5":
-                    drawing.DrawImage(GetBitmapSource(Properties.Resources.img_WhitePen), adornedElementRect);
+                    using (Bitmap image = Properties.Resources.img_WhitePen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
             }
         }
