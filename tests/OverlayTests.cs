@@ -56,7 +56,7 @@ namespace Tests
             WithShowRunning(true, overlay =>
             {
                 Assert.True(PumpUntil(() => overlay.Visible, 3000));
-                Assert.Equal(10000, overlay.poolingTimer.Interval);
+                Assert.Equal(10000, overlay.pollingTimer.Interval);
             });
         }
 
@@ -68,7 +68,7 @@ namespace Tests
             WithShowRunning(true, overlay =>
             {
                 Assert.True(PumpUntil(() => overlay.Visible, 3000));
-                Assert.Equal(1000, overlay.poolingTimer.Interval);
+                Assert.Equal(1000, overlay.pollingTimer.Interval);
             });
             setting.Close();
         }

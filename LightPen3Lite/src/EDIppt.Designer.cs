@@ -32,7 +32,7 @@ namespace LightPen3_Lite
             this.btnPPTpgup = new System.Windows.Forms.Button();
             this.settingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ExitPPTToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.poolingTimer = new System.Windows.Forms.Timer(this.components);
+            this.pollingTimer = new System.Windows.Forms.Timer(this.components);
             this.Pentimer = new System.Windows.Forms.Timer(this.components);
             this.Panel1.SuspendLayout();
             this.SuspendLayout();
@@ -227,10 +227,10 @@ namespace LightPen3_Lite
             this.ExitPPTToolStripMenuItem.Name = "ExitPPTToolStripMenuItem";
             this.ExitPPTToolStripMenuItem.Size = new System.Drawing.Size(32, 19);
             // 
-            // poolingTimer
+            // pollingTimer
             // 
-            this.poolingTimer.Interval = 1000;
-            this.poolingTimer.Tick += new System.EventHandler(this.poolingTimer_Tick);
+            this.pollingTimer.Interval = 1000;
+            this.pollingTimer.Tick += new System.EventHandler(this.pollingTimer_Tick);
             // 
             // Pentimer
             // 
@@ -252,7 +252,7 @@ namespace LightPen3_Lite
             this.TopMost = true;
             this.TransparencyKey = System.Drawing.SystemColors.Control;
             this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.EDIppt_Load);
             this.Panel1.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -270,7 +270,7 @@ namespace LightPen3_Lite
         internal System.Windows.Forms.Button btnPPTpen;
         internal System.Windows.Forms.Button btnPPTpgdn;
         internal System.Windows.Forms.Button btnPPTpgup;
-        internal System.Windows.Forms.Timer poolingTimer;
+        internal System.Windows.Forms.Timer pollingTimer;
         internal System.Windows.Forms.ToolStripMenuItem ExitPPTToolStripMenuItem;
         internal System.Windows.Forms.Button btnPPTrecoder;
         private System.Windows.Forms.ToolStripMenuItem settingToolStripMenuItem;

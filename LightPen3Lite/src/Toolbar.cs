@@ -356,7 +356,7 @@ namespace LightPen3_Lite
 
 
             twoCanvas.GetOs _os = new twoCanvas.GetOs();  // 取得OS資訊
-            if (_os.getOs().ToString() == "Vista") { 
+            if (_os.getOs() == "Vista") { 
                 // 是 "Vista" ，主工具列移除綠色小人 btn_OSK !!
                 btn_OSK.Hide();
                 // Hide leaves Location unchanged, so Exit can still take the keyboard button's
