@@ -12,7 +12,7 @@ namespace twoCanvas
         {
             if (e.Args != null && e.Args.Length > 0)
             {
-                this.Properties["ArbitraryArgName"] = e.Args[0];
+                this.Properties["PicMode"] = e.Args[0];
             }
             else
             {

@@ -86,7 +86,7 @@ namespace twoCanvas
         MyAdorner adorner2;
         AdornerLayer adornerlayer2;
 
-        System.Windows.Forms.Timer poolingTimer, poolingTimer2, poolingTimer3;
+        System.Windows.Forms.Timer backgroundTimer, saveTimer, background2Timer;
 
         public MainWindow()
         {
@@ -266,10 +266,9 @@ namespace twoCanvas
             ink2_Draw.Strokes.StrokesChanged += ink2_Strokes_StrokesChanged;
             ink1_Draw.SelectionChanged += ink1_Draw_SelectionChanged;
 
-            if (System.Windows.Application.Current.Properties["ArbitraryArgName"] != null)
-
+            if (System.Windows.Application.Current.Properties["PicMode"] != null)
             {
-                string picmode = System.Windows.Application.Current.Properties["ArbitraryArgName"].ToString();
+                string picmode = System.Windows.Application.Current.Properties["PicMode"].ToString();
                 // For "001", btn_inkChange_Click runs, the switch button is hidden and one
                 // background is set. For "002", the button is hidden and two backgrounds are set.
                 // Any other value, or no value, leaves the defaults.
@@ -349,7 +348,7 @@ namespace twoCanvas
             OneEraseAllLeftToppos = ink1EraseAll.PointToScreen(new System.Windows.Point(0, 0));
             OneExitLeftToppos = ink1Exit.PointToScreen(new System.Windows.Point(0, 0));
             OneLoadIMGLeftToppos = btn_ImgBackgroung.PointToScreen(new System.Windows.Point(0, 0));
-            OneLoadIMG2LeftToppos = btn_ImgBackgroung_.PointToScreen(new System.Windows.Point(0, 0));
+            OneLoadIMG2LeftToppos = btn_ImgBackgroung2.PointToScreen(new System.Windows.Point(0, 0));
  
             TwoSaveTwoLeftToppos = btn_allInkSave.PointToScreen(new System.Windows.Point(0, 0));
             DualFunctionChangeLeftToppos = btn_inkChange.PointToScreen(new System.Windows.Point(0, 0));
@@ -603,10 +602,7 @@ namespace twoCanvas
         }
         public void CheckArea1(int x, int y)
         {
-            System.Drawing.Point q;
-            q = new System.Drawing.Point();
-            q.X = x;
-            q.Y = y;
+            System.Drawing.Point q = new System.Drawing.Point(x, y);
             // x and y must be screen pixels, because the squares come from PointToScreen. The
             // first path that contains the point wins, in the order below.
             if (path1.IsVisible(q) == true)
@@ -663,7 +659,7 @@ namespace twoCanvas
                 return;
             }
         }
-        private void poolingTimer_Tick(object sender, EventArgs e)
+        private void backgroundTimer_Tick(object sender, EventArgs e)
         {
            
             // The timer is stopped first so the handler runs once per touch, even if the action
@@ -682,14 +678,14 @@ namespace twoCanvas
                 SendMessage(winPtr, 32786, 0, 0);
             }
             btn_ImgBackgroung.IsEnabled = true;
-            btn_ImgBackgroung_.IsEnabled = true;
+            btn_ImgBackgroung2.IsEnabled = true;
         }
         private void btn_ImgBackgroung_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             btn_ImgBackgroung.IsEnabled = false;
-            btn_ImgBackgroung_.IsEnabled = false;
+            btn_ImgBackgroung2.IsEnabled = false;
         }
-        private void poolingTimer3_Tick(object sender, EventArgs e)
+        private void background2Timer_Tick(object sender, EventArgs e)
         {
 
             ((System.Windows.Forms.Timer)sender).Stop();
@@ -699,14 +695,14 @@ namespace twoCanvas
             {
                 SendMessage(winPtr, 32786, 0, 0);
             }
-            // Only btn_ImgBackgroung is enabled again here; btn_ImgBackgroung_ is left as it is.
+            // Only btn_ImgBackgroung is enabled again here; btn_ImgBackgroung2 is left as it is.
             btn_ImgBackgroung.IsEnabled = true;
         }
         private void btn_ImgBackgroung2_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             btn_ImgBackgroung.IsEnabled = false;
         }
-        private void poolingTimer2_Tick(object sender, EventArgs e)
+        private void saveTimer_Tick(object sender, EventArgs e)
         {
 
             ((System.Windows.Forms.Timer)sender).Stop();
@@ -720,10 +716,7 @@ namespace twoCanvas
         }
         public void CheckArea2(int x, int y)
         {
-            System.Drawing.Point q;
-            q = new System.Drawing.Point();
-            q.X = x;
-            q.Y = y;
+            System.Drawing.Point q = new System.Drawing.Point(x, y);
             if (path21.IsVisible(q) == true)
             {
                 ink2ColorRed_Click(null, null);
@@ -789,11 +782,11 @@ namespace twoCanvas
                 }
                 // The action runs on the UI thread 500 ms after this touch, not at once. A new
                 // timer is created for every touch.
-                poolingTimer3 = new System.Windows.Forms.Timer();
-                poolingTimer3.Tick += new EventHandler(poolingTimer3_Tick);
-                poolingTimer3.Interval = 500;
-                poolingTimer3.Enabled = true;
-                poolingTimer3.Start();
+                background2Timer = new System.Windows.Forms.Timer();
+                background2Timer.Tick += new EventHandler(background2Timer_Tick);
+                background2Timer.Interval = 500;
+                background2Timer.Enabled = true;
+                background2Timer.Start();
                 return;
             }
             if (path7.IsVisible(q) == true)
@@ -804,11 +797,11 @@ namespace twoCanvas
                     SendMessage(winPtr, 32785, 0, 0);
                 }
                 btn_ImgBackgroung_PreviewMouseDown(null, null);
-                poolingTimer = new System.Windows.Forms.Timer();
-                poolingTimer.Tick += new EventHandler(poolingTimer_Tick);
-                poolingTimer.Interval = 500;
-                poolingTimer.Enabled = true;
-                poolingTimer.Start();   
+                backgroundTimer = new System.Windows.Forms.Timer();
+                backgroundTimer.Tick += new EventHandler(backgroundTimer_Tick);
+                backgroundTimer.Interval = 500;
+                backgroundTimer.Enabled = true;
+                backgroundTimer.Start();   
                 return;
             }
             if (path32.IsVisible(q) == true)
@@ -821,11 +814,11 @@ namespace twoCanvas
                 {
                     SendMessage(winPtr, 32785, 0, 0);
                 }
-                poolingTimer2 = new System.Windows.Forms.Timer();
-                poolingTimer2.Tick += new EventHandler(poolingTimer2_Tick);
-                poolingTimer2.Interval = 500;
-                poolingTimer2.Enabled = true;
-                poolingTimer2.Start();
+                saveTimer = new System.Windows.Forms.Timer();
+                saveTimer.Tick += new EventHandler(saveTimer_Tick);
+                saveTimer.Interval = 500;
+                saveTimer.Enabled = true;
+                saveTimer.Start();
             }
         }
 
@@ -980,7 +973,7 @@ namespace twoCanvas
             ink1_Draw.Background = ink2_Draw.Background = System.Windows.Media.Brushes.DarkGreen;
         }
 
-        // A picture from a file becomes the board of pad 1 (btn_ImgBackgroung) or pad 2 (btn_ImgBackgroung_).
+        // A picture from a file becomes the board of pad 1 (btn_ImgBackgroung) or pad 2 (btn_ImgBackgroung2).
         private void btn_ImgBackgroung_Click(object sender, RoutedEventArgs e)
         {
             loadBackground(ink1_Draw);

@@ -37,21 +37,21 @@ namespace twoCanvas
 
             // Mode 1 draws the eraser image and 2 to 5 the red, blue, green and white pens. Any
             // other mode draws nothing.
-            switch (penMode.ToString())
+            switch (penMode)
             {
-                case "1":
+                case 1:
                     using (Bitmap image = Properties.Resources.EraseRect) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
-                case "2":
+                case 2:
                     using (Bitmap image = Properties.Resources.img_RedPen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
-                case "3":
+                case 3:
                     using (Bitmap image = Properties.Resources.img_BluePen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
-                case "4":
+                case 4:
                     using (Bitmap image = Properties.Resources.img_GreenPen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
-                case "5":
+                case 5:
                     using (Bitmap image = Properties.Resources.img_WhitePen) drawing.DrawImage(GetBitmapSource(image), adornedElementRect);
                     break;
             }
