@@ -27,7 +27,7 @@ namespace twoCanvas
         private IntPtr HwndSourceHook(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
             string newString = string.Empty;
-            string[] stringManager;
+            string[] fields;
             char[] charSeparators = new char[] { ',' };
             COPYDATASTRUCT cds = new COPYDATASTRUCT();
 
@@ -47,13 +47,13 @@ namespace twoCanvas
                             // read up to the first null is shorter than cbData, Substring throws
                             // and the catch below drops the whole message.
                             newString = Marshal.PtrToStringAnsi(cds.lpData).Substring(0, cds.cbData);
-                            stringManager = newString.Split(charSeparators);
+                            fields = newString.Split(charSeparators);
                             #region Sync One Point
                             // A count field that is not an integer, or x,y fields that are missing
                             // or not numeric, throw here or further down. The catch at the end
                             // swallows the exception, so the packet is ignored and dataCount is
                             // not incremented.
-                            if (Convert.ToInt32(stringManager[0]) == 1)
+                            if (Convert.ToInt32(fields[0]) == 1)
                             {
                                 #region Two Ink Pad
                                 // Two-pad mode splits the screen at half the primary width.
@@ -64,12 +64,12 @@ namespace twoCanvas
                                 {
                                     // The split is strict. On a 1920-pixel screen, x = 959.9 goes
                                     // to pad 1 and x = 960 goes to pad 2.
-                                    if (Convert.ToDouble(stringManager[1]) < SystemParameters.PrimaryScreenWidth / 2)
+                                    if (Convert.ToDouble(fields[1]) < SystemParameters.PrimaryScreenWidth / 2)
                                     {
                                         // Only touches at or above DrawAreaHight - ControlHight
                                         // draw or erase. Touches below that line fall into the
                                         // control strip, which is checked further down.
-                                        if (Convert.ToDouble(stringManager[2]) <= DrawAreaHight - ControlHight)
+                                        if (Convert.ToDouble(fields[2]) <= DrawAreaHight - ControlHight)
                                         {
                                             // Pad 2's unfinished points are flushed before pad 1
                                             // draws. Pad 2's live points are appended to its
@@ -95,13 +95,13 @@ namespace twoCanvas
                                             VirtualDraw = true;
                                             if (ink1_Draw.EditingMode == InkCanvasEditingMode.Ink)
                                             {
-                                                ePoint.Add(new Point(Convert.ToDouble(stringManager[1]), Convert.ToDouble(stringManager[2])));
-                                                ePointBuffer.Add(new Point(Convert.ToDouble(stringManager[1]), Convert.ToDouble(stringManager[2])));
+                                                ePoint.Add(new Point(Convert.ToDouble(fields[1]), Convert.ToDouble(fields[2])));
+                                                ePointBuffer.Add(new Point(Convert.ToDouble(fields[1]), Convert.ToDouble(fields[2])));
 
                                                 // The -5/-4 offset places the pen image so that its
                                                 // tip sits on the touch point.
-                                                InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(stringManager[1]) - 5);
-                                                InkCanvas.SetTop(img_Ink1, Convert.ToDouble(stringManager[2]) - 4);
+                                                InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(fields[1]) - 5);
+                                                InkCanvas.SetTop(img_Ink1, Convert.ToDouble(fields[2]) - 4);
                                                 // Points collect until there are more than
                                                 // Pencounter of them, and then they are turned into
                                                 // one Stroke. RemoveRange drops only the first
@@ -152,7 +152,7 @@ namespace twoCanvas
                                                 // In erase mode the touch points are only counted,
                                                 // and the erase runs every few points rather than on
                                                 // every packet.
-                                                ePointEraser.Add(new Point(Convert.ToDouble(stringManager[1]), Convert.ToDouble(stringManager[2])));
+                                                ePointEraser.Add(new Point(Convert.ToDouble(fields[1]), Convert.ToDouble(fields[2])));
                                                 // When the canvas holds at least EraserCounterLimit
                                                 // strokes, the erase runs once more than 3 points
                                                 // have collected, and then 3 are dropped. From then
@@ -164,12 +164,12 @@ namespace twoCanvas
                                                     if (ePointEraser.Count > 3)
                                                     {
                                                         // Create rectangle to use for hit testing.
-                                                        Rect rect = new Rect(Convert.ToDouble(stringManager[1]) - 20, Convert.ToDouble(stringManager[2]) - 20, 40, 40);
+                                                        Rect rect = new Rect(Convert.ToDouble(fields[1]) - 20, Convert.ToDouble(fields[2]) - 20, 40, 40);
                                                         // The eraser image is moved to the top-left corner
                                                         // of the 40x40 hit square, so it covers the area
                                                         // being erased.
-                                                        InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(stringManager[1]) - 20);
-                                                        InkCanvas.SetTop(img_Ink1, Convert.ToDouble(stringManager[2]) - 20);
+                                                        InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(fields[1]) - 20);
+                                                        InkCanvas.SetTop(img_Ink1, Convert.ToDouble(fields[2]) - 20);
                                                         // Determine whether rectangle intersects with strokes.
                                                         ink1_Draw.Strokes.Erase(rect);
                                                         ePointEraser.RemoveRange(0, 3);
@@ -177,9 +177,9 @@ namespace twoCanvas
                                                 }
                                                 else if (ePointEraser.Count > 1)
                                                 {
-                                                    Rect rect = new Rect(Convert.ToDouble(stringManager[1]) - 20, Convert.ToDouble(stringManager[2]) - 20, 40, 40);
-                                                    InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(stringManager[1]) - 20);
-                                                    InkCanvas.SetTop(img_Ink1, Convert.ToDouble(stringManager[2]) - 20);
+                                                    Rect rect = new Rect(Convert.ToDouble(fields[1]) - 20, Convert.ToDouble(fields[2]) - 20, 40, 40);
+                                                    InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(fields[1]) - 20);
+                                                    InkCanvas.SetTop(img_Ink1, Convert.ToDouble(fields[2]) - 20);
                                                     // Determine whether rectangle intersects with strokes.
                                                     ink1_Draw.Strokes.Erase(rect);
                                                     ePointEraser.Clear();
@@ -191,12 +191,12 @@ namespace twoCanvas
                                         {
                                             // The control strip of pad 1 is tested only while pad
                                             // 1 is not in the middle of a stroke.
-                                            CheckArea1(Convert.ToInt32(stringManager[1]), Convert.ToInt32(stringManager[2]));
+                                            CheckArea1(Convert.ToInt32(fields[1]), Convert.ToInt32(fields[2]));
                                         }
                                     }
                                     else
                                     {
-                                        if (Convert.ToDouble(stringManager[2]) <= DrawAreaHight - ControlHight)
+                                        if (Convert.ToDouble(fields[2]) <= DrawAreaHight - ControlHight)
                                         {
                                             // The mirror of the pad-1 branch: pad 1's unfinished
                                             // points are flushed before pad 2 takes the touch.
@@ -217,13 +217,13 @@ namespace twoCanvas
                                             {
                                                 // Pad 2 points are stored relative to ink2_Draw. On
                                                 // a 1920-pixel screen, x = 1200 becomes 240.
-                                                ePoint2.Add(new Point(Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(stringManager[2])));
-                                                ePoint2Buffer.Add(new Point(Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(stringManager[2])));
+                                                ePoint2.Add(new Point(Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(fields[2])));
+                                                ePoint2Buffer.Add(new Point(Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(fields[2])));
 
                                                 // The same -5/-4 pen-tip offset, applied after the
                                                 // half-width shift.
-                                                InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2 - 5);
-                                                InkCanvas.SetTop(img_Ink2, Convert.ToDouble(stringManager[2]) - 4);
+                                                InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2 - 5);
+                                                InkCanvas.SetTop(img_Ink2, Convert.ToDouble(fields[2]) - 4);
 
                                                 if (ePoint2.Count > Pencounter)
                                                 {
@@ -257,16 +257,16 @@ namespace twoCanvas
                                                 #region one_point_EraserMode2 // erase 3+ strokes
                                                 // Eraser points for pad 2 are shifted by half the
                                                 // screen width, the same as its ink points.
-                                                ePointEraser2.Add(new Point(Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(stringManager[2])));
+                                                ePointEraser2.Add(new Point(Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(fields[2])));
                                                 if (ink2_Draw.Strokes.Count >= EraserCounterLimit)
                                                 {
                                                     if (ePointEraser2.Count > 3)
                                                     {
                                                         // Create rectangle to use for hit testing.
-                                                        Rect rect = new Rect(Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20,
-                                                               Convert.ToDouble(stringManager[2]) - 20, 40, 40);
-                                                        InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
-                                                        InkCanvas.SetTop(img_Ink2, Convert.ToDouble(stringManager[2]) - 20);
+                                                        Rect rect = new Rect(Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20,
+                                                               Convert.ToDouble(fields[2]) - 20, 40, 40);
+                                                        InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
+                                                        InkCanvas.SetTop(img_Ink2, Convert.ToDouble(fields[2]) - 20);
                                                         // Determine whether rectangle intersects with strokes.
                                                         ink2_Draw.Strokes.Erase(rect);
                                                         ePointEraser2.RemoveRange(0, 3);
@@ -274,9 +274,9 @@ namespace twoCanvas
                                                 }
                                                 else if (ePointEraser2.Count > 1)
                                                 {
-                                                    Rect rect = new Rect(Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20, Convert.ToDouble(stringManager[2]) - 20, 40, 40);
-                                                    InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(stringManager[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
-                                                    InkCanvas.SetTop(img_Ink2, Convert.ToDouble(stringManager[2]) - 20);
+                                                    Rect rect = new Rect(Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20, Convert.ToDouble(fields[2]) - 20, 40, 40);
+                                                    InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(fields[1]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
+                                                    InkCanvas.SetTop(img_Ink2, Convert.ToDouble(fields[2]) - 20);
                                                     // Determine whether rectangle intersects with strokes.
                                                     ink2_Draw.Strokes.Erase(rect);
                                                     ePointEraser2.Clear();
@@ -286,7 +286,7 @@ namespace twoCanvas
                                         }
                                         else if (VirtualDraw2 == false)
                                         {
-                                            CheckArea2(Convert.ToInt32(stringManager[1]), Convert.ToInt32(stringManager[2]));
+                                            CheckArea2(Convert.ToInt32(fields[1]), Convert.ToInt32(fields[2]));
                                         }
                                     }
                                 }
@@ -350,13 +350,13 @@ namespace twoCanvas
                                         // The x and y fields go through Convert.ToInt32 here, so a
                                         // fractional coordinate throws and the packet is dropped.
                                         // The drawing paths parse the same fields as doubles.
-                                        Point thisPoint = new Point((double)Convert.ToInt32(stringManager[1]), (double)Convert.ToInt32(stringManager[2]));
+                                        Point thisPoint = new Point(Convert.ToInt32(fields[1]), Convert.ToInt32(fields[2]));
                                         double dX = Math.Abs(thisPoint.X - ePoint_lastPoint.X);
                                         double dY = Math.Abs(thisPoint.Y - ePoint_lastPoint.Y);
                                         double dX2 = Math.Abs(thisPoint.X - ePoint2_lastPoint.X);
                                         double dY2 = Math.Abs(thisPoint.Y - ePoint2_lastPoint.Y);
-                                        double greDistantThis = Math.Sqrt(Math.Pow(dX, 2) + Math.Pow(dY, 2));
-                                        double greDistant2This = Math.Sqrt(Math.Pow(dX2, 2) + Math.Pow(dY2, 2));
+                                        double distanceToEnd1 = Math.Sqrt(Math.Pow(dX, 2) + Math.Pow(dY, 2));
+                                        double distanceToEnd2 = Math.Sqrt(Math.Pow(dX2, 2) + Math.Pow(dY2, 2));
                                         // The touch is tied to the nearer of the two saved ends. A
                                         // short bridge segment is added only when that end is
                                         // under 60 pixels away on both axes. For example, an end
@@ -364,7 +364,7 @@ namespace twoCanvas
                                         // touch at (500,470) does not. When the two distances are
                                         // exactly equal, nothing is joined and drawSurplusStroke
                                         // is not called.
-                                        if (greDistantThis > greDistant2This)
+                                        if (distanceToEnd1 > distanceToEnd2)
                                         {
                                             if (Math.Abs(thisPoint.X - ePoint2_lastPoint.X) < 60 && Math.Abs(thisPoint.Y - ePoint2_lastPoint.Y) < 60)
                                             {
@@ -379,7 +379,7 @@ namespace twoCanvas
 
                                             drawSurplusStroke();
                                         }
-                                        else if (greDistantThis < greDistant2This)
+                                        else if (distanceToEnd1 < distanceToEnd2)
                                         {
                                             if (Math.Abs(thisPoint.X - ePoint_lastPoint.X) < 60 && Math.Abs(thisPoint.Y - ePoint_lastPoint.Y) < 60)
                                             {
@@ -402,20 +402,20 @@ namespace twoCanvas
 
                                     // Below here the single touch is drawn on ink1_Draw across the
                                     // full screen width; no split is applied in one-pad mode.
-                                    if (Convert.ToDouble(stringManager[2]) <= DrawAreaHight - ControlHight)
+                                    if (Convert.ToDouble(fields[2]) <= DrawAreaHight - ControlHight)
                                     {
                                         VirtualDraw = true;
                                         if (ink1_Draw.EditingMode == InkCanvasEditingMode.Ink)
                                         {
-                                            ePoint.Add(new Point(Convert.ToDouble(stringManager[1]), Convert.ToDouble(stringManager[2])));
+                                            ePoint.Add(new Point(Convert.ToDouble(fields[1]), Convert.ToDouble(fields[2])));
                                             // ePoint_lastPoint follows every accepted point. The
                                             // pad switch and the jump check both rely on it being
                                             // the newest end of stroke 1.
-                                            ePoint_lastPoint = new Point(Convert.ToDouble(stringManager[1]), Convert.ToDouble(stringManager[2]));
-                                            ePointBuffer.Add(new Point(Convert.ToDouble(stringManager[1]), Convert.ToDouble(stringManager[2])));
+                                            ePoint_lastPoint = new Point(Convert.ToDouble(fields[1]), Convert.ToDouble(fields[2]));
+                                            ePointBuffer.Add(new Point(Convert.ToDouble(fields[1]), Convert.ToDouble(fields[2])));
                                             if (DebugMode == true)
                                             {
-                                                frmCheck.list_eP.Items.Insert(0, dataCount + ". One Pen : (" + Convert.ToDouble(stringManager[1]) + " , " + Convert.ToDouble(stringManager[2]) + ")");
+                                                frmCheck.list_eP.Items.Insert(0, dataCount + ". One Pen : (" + Convert.ToDouble(fields[1]) + " , " + Convert.ToDouble(fields[2]) + ")");
                                                 frmCheck.list_eP2.Items.Insert(0, dataCount + ". Null");
                                             }
 
@@ -428,7 +428,7 @@ namespace twoCanvas
                                                 var index_ePoint = ePoint.Count;
                                                 if (Math.Abs(ePoint[index_ePoint - 1].X - ePoint[index_ePoint - 2].X) > arrayPointDistance + 100 || Math.Abs(ePoint[index_ePoint - 1].Y - ePoint[index_ePoint - 2].Y) > arrayPointDistance + 100)
                                                 {
-                                                    Point GetPointBuffer = ePoint[index_ePoint - 1];
+                                                    Point jumpedPoint = ePoint[index_ePoint - 1];
                                                     // The jumped point is taken off both lists first, so
                                                     // that the stroke drawn from the rest ends at the
                                                     // last good point.
@@ -457,19 +457,19 @@ namespace twoCanvas
                                                     ePoint2Buffer.Clear();
                                                     src_eP_Buffer.Clear();
                                                     src_eP2_Buffer.Clear();
-                                                    ePoint.Add(GetPointBuffer);
-                                                    ePoint_lastPoint = GetPointBuffer;
-                                                    ePointBuffer.Add(GetPointBuffer);
+                                                    ePoint.Add(jumpedPoint);
+                                                    ePoint_lastPoint = jumpedPoint;
+                                                    ePointBuffer.Add(jumpedPoint);
                                                     if (DebugMode == true)
                                                     {
-                                                        frmCheck.list_eP.Items.Insert(0, "ep1 points array >30 - remove && restart (" + GetPointBuffer.X + "," + GetPointBuffer.Y + ")");
+                                                        frmCheck.list_eP.Items.Insert(0, "ep1 points array >30 - remove && restart (" + jumpedPoint.X + "," + jumpedPoint.Y + ")");
                                                         frmCheck.list_eP2.Items.Insert(0, "Null");
                                                     }
                                                 }
                                             }
 
-                                            InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(stringManager[1]) - 5);
-                                            InkCanvas.SetTop(img_Ink1, Convert.ToDouble(stringManager[2]) - 4);
+                                            InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(fields[1]) - 5);
+                                            InkCanvas.SetTop(img_Ink1, Convert.ToDouble(fields[2]) - 4);
                                             // This path keeps the last point (RemoveRange(0, Count
                                             // - 1)) rather than dropping exactly Pencounter. The
                                             // next segment therefore always starts where this one
@@ -509,14 +509,14 @@ namespace twoCanvas
                                     {
                                         // Control-strip touches act only when neither pad is
                                         // drawing.
-                                        CheckArea3(Convert.ToInt32(stringManager[1]), Convert.ToInt32(stringManager[2]));
+                                        CheckArea3(Convert.ToInt32(fields[1]), Convert.ToInt32(fields[2]));
                                     }
                                     #endregion
                                 }
                             }
                             #endregion
                             #region Sync Two Point
-                            else if (Convert.ToInt32(stringManager[0]) == 2)
+                            else if (Convert.ToInt32(fields[0]) == 2)
                             {
                                 #region Two Ink Pad
                                 if (isInkTwo)
@@ -524,21 +524,21 @@ namespace twoCanvas
                                     // With a count of 2 this loop visits index pairs (1,2) and
                                     // (3,4). Each touch is routed to a pad by its own x, so both
                                     // users can draw in the same packet.
-                                    for (var i = 1; i < Convert.ToInt32(stringManager[0]) * 2; i += 2)
+                                    for (var i = 1; i < Convert.ToInt32(fields[0]) * 2; i += 2)
                                     {
-                                        if (Convert.ToDouble(stringManager[i]) < SystemParameters.PrimaryScreenWidth / 2)
+                                        if (Convert.ToDouble(fields[i]) < SystemParameters.PrimaryScreenWidth / 2)
                                         {
-                                            if (Convert.ToDouble(stringManager[i + 1]) <= DrawAreaHight - ControlHight)
+                                            if (Convert.ToDouble(fields[i + 1]) <= DrawAreaHight - ControlHight)
                                             {
                                                 VirtualDraw = true;
                                                 if (ink1_Draw.EditingMode == InkCanvasEditingMode.Ink)
                                                 {
-                                                    ePoint.Add(new Point(Convert.ToDouble(stringManager[i]), Convert.ToDouble(stringManager[i + 1])));
-                                                    ePointBuffer.Add(new Point(Convert.ToDouble(stringManager[i]), Convert.ToDouble(stringManager[i + 1])));
+                                                    ePoint.Add(new Point(Convert.ToDouble(fields[i]), Convert.ToDouble(fields[i + 1])));
+                                                    ePointBuffer.Add(new Point(Convert.ToDouble(fields[i]), Convert.ToDouble(fields[i + 1])));
 
 
-                                                    InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(stringManager[i]) - 5);
-                                                    InkCanvas.SetTop(img_Ink1, Convert.ToDouble(stringManager[i + 1]) - 4);
+                                                    InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(fields[i]) - 5);
+                                                    InkCanvas.SetTop(img_Ink1, Convert.ToDouble(fields[i + 1]) - 4);
                                                     if (ePoint.Count > Pencounter)
                                                     {
                                                         #region Draw Strokes to Buffer
@@ -577,15 +577,15 @@ namespace twoCanvas
                                                 else
                                                 {
                                                     #region one_point_EraserMode // erase 3+ strokes
-                                                    ePointEraser.Add(new Point(Convert.ToDouble(stringManager[i]), Convert.ToDouble(stringManager[i + 1])));
+                                                    ePointEraser.Add(new Point(Convert.ToDouble(fields[i]), Convert.ToDouble(fields[i + 1])));
                                                     if (ink1_Draw.Strokes.Count >= EraserCounterLimit)
                                                     {
                                                         if (ePointEraser.Count > 3)
                                                         {
                                                             // Create rectangle to use for hit testing.
-                                                            Rect rect = new Rect(Convert.ToDouble(stringManager[i]) - 20, Convert.ToDouble(stringManager[i + 1]) - 20, 40, 40);
-                                                            InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(stringManager[i]) - 20);
-                                                            InkCanvas.SetTop(img_Ink1, Convert.ToDouble(stringManager[i + 1]) - 20);
+                                                            Rect rect = new Rect(Convert.ToDouble(fields[i]) - 20, Convert.ToDouble(fields[i + 1]) - 20, 40, 40);
+                                                            InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(fields[i]) - 20);
+                                                            InkCanvas.SetTop(img_Ink1, Convert.ToDouble(fields[i + 1]) - 20);
                                                             // Determine whether rectangle intersects with strokes.
                                                             ink1_Draw.Strokes.Erase(rect);
                                                             ePointEraser.RemoveRange(0, 3);
@@ -593,9 +593,9 @@ namespace twoCanvas
                                                     }
                                                     else if (ePointEraser.Count > 1)
                                                     {
-                                                        Rect rect = new Rect(Convert.ToDouble(stringManager[i]) - 20, Convert.ToDouble(stringManager[i + 1]) - 20, 40, 40);
-                                                        InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(stringManager[i]) - 20);
-                                                        InkCanvas.SetTop(img_Ink1, Convert.ToDouble(stringManager[i + 1]) - 20);
+                                                        Rect rect = new Rect(Convert.ToDouble(fields[i]) - 20, Convert.ToDouble(fields[i + 1]) - 20, 40, 40);
+                                                        InkCanvas.SetLeft(img_Ink1, Convert.ToDouble(fields[i]) - 20);
+                                                        InkCanvas.SetTop(img_Ink1, Convert.ToDouble(fields[i + 1]) - 20);
                                                         // Determine whether rectangle intersects with strokes.
                                                         ink1_Draw.Strokes.Erase(rect);
                                                         ePointEraser.Clear();
@@ -605,21 +605,21 @@ namespace twoCanvas
                                             }
                                             else if (VirtualDraw == false)
                                             {
-                                                CheckArea1(Convert.ToInt32(stringManager[i]), Convert.ToInt32(stringManager[i + 1]));
+                                                CheckArea1(Convert.ToInt32(fields[i]), Convert.ToInt32(fields[i + 1]));
                                             }
                                         }
                                         else
                                         {
-                                            if (Convert.ToDouble(stringManager[i + 1]) <= DrawAreaHight - ControlHight)
+                                            if (Convert.ToDouble(fields[i + 1]) <= DrawAreaHight - ControlHight)
                                             {
                                                 VirtualDraw2 = true;
                                                 if (ink2_Draw.EditingMode == InkCanvasEditingMode.Ink)
                                                 {
-                                                    ePoint2.Add(new Point(Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(stringManager[i + 1])));
-                                                    ePoint2Buffer.Add(new Point(Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(stringManager[i + 1])));
+                                                    ePoint2.Add(new Point(Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(fields[i + 1])));
+                                                    ePoint2Buffer.Add(new Point(Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(fields[i + 1])));
 
-                                                    InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2 - 5);
-                                                    InkCanvas.SetTop(img_Ink2, Convert.ToDouble(stringManager[i + 1]) - 4);
+                                                    InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2 - 5);
+                                                    InkCanvas.SetTop(img_Ink2, Convert.ToDouble(fields[i + 1]) - 4);
 
                                                     if (ePoint2.Count > Pencounter)
                                                     {
@@ -653,16 +653,16 @@ namespace twoCanvas
                                                 else
                                                 {
                                                     #region one_point_EraserMode2 // erase 3+ strokes
-                                                    ePointEraser2.Add(new Point(Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(stringManager[i + 1])));
+                                                    ePointEraser2.Add(new Point(Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2, Convert.ToDouble(fields[i + 1])));
                                                     if (ink2_Draw.Strokes.Count >= EraserCounterLimit)
                                                     {
                                                         if (ePointEraser2.Count > 3)
                                                         {
                                                             // Create rectangle to use for hit testing.
-                                                            Rect rect = new Rect(Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20,
-                                                                   Convert.ToDouble(stringManager[i + 1]) - 20, 40, 40);
-                                                            InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
-                                                            InkCanvas.SetTop(img_Ink2, Convert.ToDouble(stringManager[i + 1]) - 20);
+                                                            Rect rect = new Rect(Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20,
+                                                                   Convert.ToDouble(fields[i + 1]) - 20, 40, 40);
+                                                            InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
+                                                            InkCanvas.SetTop(img_Ink2, Convert.ToDouble(fields[i + 1]) - 20);
                                                             // Determine whether rectangle intersects with strokes.
                                                             ink2_Draw.Strokes.Erase(rect);
                                                             ePointEraser2.RemoveRange(0, 3);
@@ -670,9 +670,9 @@ namespace twoCanvas
                                                     }
                                                     else if (ePointEraser2.Count > 1)
                                                     {
-                                                        Rect rect = new Rect(Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20, Convert.ToDouble(stringManager[i + 1]) - 20, 40, 40);
-                                                        InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(stringManager[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
-                                                        InkCanvas.SetTop(img_Ink2, Convert.ToDouble(stringManager[i + 1]) - 20);
+                                                        Rect rect = new Rect(Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20, Convert.ToDouble(fields[i + 1]) - 20, 40, 40);
+                                                        InkCanvas.SetLeft(img_Ink2, Convert.ToDouble(fields[i]) - SystemParameters.PrimaryScreenWidth / 2 - 20);
+                                                        InkCanvas.SetTop(img_Ink2, Convert.ToDouble(fields[i + 1]) - 20);
                                                         // Determine whether rectangle intersects with strokes.
                                                         ink2_Draw.Strokes.Erase(rect);
                                                         ePointEraser2.Clear();
@@ -682,7 +682,7 @@ namespace twoCanvas
                                             }
                                             else if (VirtualDraw2 == false)
                                             {
-                                                CheckArea2(Convert.ToInt32(stringManager[i]), Convert.ToInt32(stringManager[i + 1]));
+                                                CheckArea2(Convert.ToInt32(fields[i]), Convert.ToInt32(fields[i + 1]));
                                             }
                                         }
                                     }
@@ -741,8 +741,8 @@ namespace twoCanvas
                                             // Both touches are read here by fixed index, so a
                                             // count of 2 with fewer than five fields throws and
                                             // the packet is dropped.
-                                            Point thisPointA = new Point(Convert.ToDouble(stringManager[1]), Convert.ToDouble(stringManager[2]));
-                                            Point thisPointB = new Point(Convert.ToDouble(stringManager[3]), Convert.ToDouble(stringManager[4]));
+                                            Point thisPointA = new Point(Convert.ToDouble(fields[1]), Convert.ToDouble(fields[2]));
+                                            Point thisPointB = new Point(Convert.ToDouble(fields[3]), Convert.ToDouble(fields[4]));
                                             double PointEndDistanceA = Math.Sqrt(Math.Pow(thisPointA.X - ePoint_lastPoint.X, 2) + Math.Pow(thisPointA.Y - ePoint_lastPoint.Y, 2));
                                             double PointEndDistanceB = Math.Sqrt(Math.Pow(thisPointB.X - ePoint_lastPoint.X, 2) + Math.Pow(thisPointB.Y - ePoint_lastPoint.Y, 2));
                                             // The touch closer to the old end continues the
@@ -825,40 +825,35 @@ namespace twoCanvas
                                             save_ePoint2_lastPoint();
                                         }
                                     }
-                                    // The signed x gap decides the split. twoPointDistanceAbsolute
-                                    // is half of that gap.
-                                    double twoPointDistance = Convert.ToDouble(stringManager[1]) - Convert.ToDouble(stringManager[3]);
-                                    double twoPointDistanceAbsolute = Math.Abs(twoPointDistance) / 2;
-                                    double twoPointHeight = Math.Abs(Convert.ToDouble(stringManager[2]) - Convert.ToDouble(stringManager[4]));
-                                    double twoPointDistanceFinaly = Math.Sqrt(Math.Pow(twoPointDistance, 2) + Math.Pow(twoPointHeight, 2));
-                                    int MoveThanValue = 0;
-                                    int eP1_WhichPoint = 0;
-                                    int eP2_WhichPoint = 0;
+                                    // The signed x gap decides the split. halfXGap is half of
+                                    // that gap.
+                                    double xGap = Convert.ToDouble(fields[1]) - Convert.ToDouble(fields[3]);
+                                    double halfXGap = Math.Abs(xGap) / 2;
+                                    double yGap = Math.Abs(Convert.ToDouble(fields[2]) - Convert.ToDouble(fields[4]));
+                                    double touchDistance = Math.Sqrt(Math.Pow(xGap, 2) + Math.Pow(yGap, 2));
+                                    int midpointX = 0;
                                     try
                                     {
-                                        // MoveThanValue is the x midpoint between the two touches.
+                                        // The split, midpointX, lies halfway between the two touches.
                                         // For touches at x = 400 and x = 1000, the gap is -600,
                                         // half of it is 300, and the midpoint is 400 + 300 = 700.
                                         // Touches left of 700 feed ePoint and touches right of it
                                         // feed ePoint2.
-                                        if (twoPointDistance < 0)
+                                        if (xGap < 0)
                                         {
-                                            MoveThanValue = Convert.ToInt32(stringManager[1]) + Convert.ToInt32(twoPointDistanceAbsolute);
+                                            midpointX = Convert.ToInt32(fields[1]) + Convert.ToInt32(halfXGap);
                                         }
-                                        else if (twoPointDistance > 0)
+                                        else if (xGap > 0)
                                         {
-                                            MoveThanValue = Convert.ToInt32(stringManager[3]) + Convert.ToInt32(twoPointDistanceAbsolute);
+                                            midpointX = Convert.ToInt32(fields[3]) + Convert.ToInt32(halfXGap);
                                         }
                                         else
                                         {
                                             // When both touches share the same x, the split sits
                                             // on that x. Neither touch is then strictly left or
                                             // right of it, so neither one draws in this packet.
-                                            MoveThanValue = Convert.ToInt32(stringManager[1]);
+                                            midpointX = Convert.ToInt32(fields[1]);
                                         }
-
-                                        eP1_WhichPoint = MoveThanValue;
-                                        eP2_WhichPoint = MoveThanValue;
                                     }
                                     catch (Exception ex)
                                     {
@@ -873,7 +868,7 @@ namespace twoCanvas
                                     // closer than twoPointsDistance on both axes, or when either
                                     // one lies in the control strip. In that case both strokes are
                                     // finished and both pads stop drawing.
-                                    if (Math.Abs(twoPointDistance) < twoPointsDistance && Math.Abs(twoPointHeight) < twoPointsDistance || ((Convert.ToDouble(stringManager[2]) > DrawAreaHight - ControlHight) || (Convert.ToDouble(stringManager[4]) > DrawAreaHight - ControlHight)))
+                                    if (Math.Abs(xGap) < twoPointsDistance && Math.Abs(yGap) < twoPointsDistance || ((Convert.ToDouble(fields[2]) > DrawAreaHight - ControlHight) || (Convert.ToDouble(fields[4]) > DrawAreaHight - ControlHight)))
                                     {
                                         if (ePoint.Count > 0)
                                         {
@@ -914,27 +909,27 @@ namespace twoCanvas
                                     }
                                     else
                                     {
-                                        for (var u = 1; u < Convert.ToInt32(stringManager[0]) * 2; u += 2)
+                                        for (var u = 1; u < Convert.ToInt32(fields[0]) * 2; u += 2)
                                         {
                                             // A touch draws only if it is on its own side of the
                                             // midpoint and the straight-line gap between the
                                             // touches exceeds twoPointsDistance.
-                                            if (Convert.ToDouble(stringManager[u]) < eP1_WhichPoint && twoPointDistanceFinaly > twoPointsDistance)
+                                            if (Convert.ToDouble(fields[u]) < midpointX && touchDistance > twoPointsDistance)
                                             {
-                                                if (Convert.ToDouble(stringManager[u + 1]) <= DrawAreaHight - ControlHight)
+                                                if (Convert.ToDouble(fields[u + 1]) <= DrawAreaHight - ControlHight)
                                                 {
                                                     VirtualDraw = true;
                                                     if (ink1_Draw.EditingMode == InkCanvasEditingMode.Ink)
                                                     {
-                                                        ePoint.Add(new Point(Convert.ToDouble(stringManager[u]), Convert.ToDouble(stringManager[u + 1])));
+                                                        ePoint.Add(new Point(Convert.ToDouble(fields[u]), Convert.ToDouble(fields[u + 1])));
                                                         // ePoint_lastPoint tracks the left touch's newest
                                                         // point for the pen-switch and swap checks.
-                                                        ePoint_lastPoint = new Point(Convert.ToDouble(stringManager[u]), Convert.ToDouble(stringManager[u + 1]));
-                                                        ePointBuffer.Add(new Point(Convert.ToDouble(stringManager[u]), Convert.ToDouble(stringManager[u + 1])));
+                                                        ePoint_lastPoint = new Point(Convert.ToDouble(fields[u]), Convert.ToDouble(fields[u + 1]));
+                                                        ePointBuffer.Add(new Point(Convert.ToDouble(fields[u]), Convert.ToDouble(fields[u + 1])));
                                                         if (DebugMode == true)
                                                         {
-                                                            frmCheck.list_eP.Items.Insert(0, dataCount + ". Two Pen : (" + Convert.ToDouble(stringManager[1]) + " , " + Convert.ToDouble(stringManager[2]) + ")");
-                                                            frmCheck.list_eP2.Items.Insert(0, dataCount + ". Two Pen : (" + Convert.ToDouble(stringManager[3]) + " , " + Convert.ToDouble(stringManager[4]) + ")");
+                                                            frmCheck.list_eP.Items.Insert(0, dataCount + ". Two Pen : (" + Convert.ToDouble(fields[1]) + " , " + Convert.ToDouble(fields[2]) + ")");
+                                                            frmCheck.list_eP2.Items.Insert(0, dataCount + ". Two Pen : (" + Convert.ToDouble(fields[3]) + " , " + Convert.ToDouble(fields[4]) + ")");
                                                         }
 
                                                         if (ePoint.Count > 1)
@@ -946,14 +941,14 @@ namespace twoCanvas
                                                             // jumps more than twoPointsDistance in y, the two
                                                             // touches are taken to have traded places between
                                                             // packets.
-                                                            if (Math.Abs(twoPointDistance) <= twoPointsDistance)
+                                                            if (Math.Abs(xGap) <= twoPointsDistance)
                                                             {
                                                                 if (Math.Abs(ePoint[index_ePoint - 1].X - ePoint[index_ePoint - 2].X) < twoPointsDistance * 2.5)
                                                                 {
                                                                     if (Math.Abs(ePoint[index_ePoint - 1].Y - ePoint[index_ePoint - 2].Y) > twoPointsDistance)
                                                                     {
-                                                                        Point GetPointBufferA = ePoint[index_ePoint - 1];
-                                                                        Point GetPointBufferB = ePoint[index_ePoint - 2];
+                                                                        Point swappedPoint = ePoint[index_ePoint - 1];
+                                                                        Point previousPoint = ePoint[index_ePoint - 2];
                                                                         // The swapped point is removed before flushing, so
                                                                         // the finished strokes do not contain the jump.
                                                                         ePoint.RemoveAt(index_ePoint - 1);
@@ -998,16 +993,16 @@ namespace twoCanvas
                                                                         // previous left point continues stroke 1's old end
                                                                         // in ePoint2, each only within 60 pixels on both
                                                                         // axes.
-                                                                        if (Math.Abs(GetPointBufferA.X - ePoint2_lastPoint.X) < 60 && Math.Abs(GetPointBufferA.Y - ePoint2_lastPoint.Y) < 60)
+                                                                        if (Math.Abs(swappedPoint.X - ePoint2_lastPoint.X) < 60 && Math.Abs(swappedPoint.Y - ePoint2_lastPoint.Y) < 60)
                                                                         {
-                                                                            ePoint.Add(GetPointBufferA);
+                                                                            ePoint.Add(swappedPoint);
                                                                             ePoint.Add(ePoint2_lastPoint);
                                                                         }
 
-                                                                        if (Math.Abs(GetPointBufferB.X - ePoint_lastPoint.X) < 60 && Math.Abs(GetPointBufferB.Y - ePoint_lastPoint.Y) < 60)
+                                                                        if (Math.Abs(previousPoint.X - ePoint_lastPoint.X) < 60 && Math.Abs(previousPoint.Y - ePoint_lastPoint.Y) < 60)
                                                                         {
                                                                             ePoint2.Add(ePoint_lastPoint);
-                                                                            ePoint2.Add(GetPointBufferB);
+                                                                            ePoint2.Add(previousPoint);
                                                                         }
 
                                                                         save_ePoint_lastPoint();
@@ -1045,7 +1040,7 @@ namespace twoCanvas
                                                             var index_ePoint = ePoint.Count;
                                                             if (Math.Abs(ePoint[index_ePoint - 1].X - ePoint[index_ePoint - 2].X) > arrayPointDistance || Math.Abs(ePoint[index_ePoint - 1].Y - ePoint[index_ePoint - 2].Y) > arrayPointDistance)
                                                             {
-                                                                Point GetPointBuffer = ePoint[index_ePoint - 1];
+                                                                Point jumpedPoint = ePoint[index_ePoint - 1];
                                                                 ePoint.RemoveAt(index_ePoint - 1);
                                                                 ePoint_lastPoint = ePoint[ePoint.Count - 1];
                                                                 ePointBuffer.RemoveAt(ePointBuffer.Count - 1);
@@ -1071,12 +1066,12 @@ namespace twoCanvas
                                                                 ePoint2Buffer.Clear();
                                                                 src_eP_Buffer.Clear();
                                                                 src_eP2_Buffer.Clear();
-                                                                ePoint.Add(GetPointBuffer);
-                                                                ePoint_lastPoint = GetPointBuffer;
-                                                                ePointBuffer.Add(GetPointBuffer);
+                                                                ePoint.Add(jumpedPoint);
+                                                                ePoint_lastPoint = jumpedPoint;
+                                                                ePointBuffer.Add(jumpedPoint);
                                                                 if (DebugMode == true)
                                                                 {
-                                                                    frmCheck.list_eP.Items.Insert(0, "ep1 points array >30 - remove && restart (" + GetPointBuffer.X + "," + GetPointBuffer.Y + ")");
+                                                                    frmCheck.list_eP.Items.Insert(0, "ep1 points array >30 - remove && restart (" + jumpedPoint.X + "," + jumpedPoint.Y + ")");
                                                                     frmCheck.list_eP2.Items.Insert(0, "Null");
                                                                 }
                                                             }
@@ -1116,12 +1111,12 @@ namespace twoCanvas
                                                 }
                                                 else if (VirtualDraw == false && VirtualDraw2 == false)
                                                 {
-                                                    CheckArea3(Convert.ToInt32(stringManager[u]), Convert.ToInt32(stringManager[u + 1]));
+                                                    CheckArea3(Convert.ToInt32(fields[u]), Convert.ToInt32(fields[u + 1]));
                                                 }
                                             }
-                                            else if (Convert.ToDouble(stringManager[u]) > eP2_WhichPoint && twoPointDistanceFinaly > twoPointsDistance)
+                                            else if (Convert.ToDouble(fields[u]) > midpointX && touchDistance > twoPointsDistance)
                                             {
-                                                if (Convert.ToDouble(stringManager[u + 1]) <= DrawAreaHight - ControlHight)
+                                                if (Convert.ToDouble(fields[u + 1]) <= DrawAreaHight - ControlHight)
                                                 {
                                                     VirtualDraw2 = true;
                                                     if (ink2_Draw.EditingMode == InkCanvasEditingMode.Ink)
@@ -1129,9 +1124,9 @@ namespace twoCanvas
                                                         // ePoint2 takes raw screen x here without the
                                                         // half-width shift, because both touches share one
                                                         // canvas in one-pad mode.
-                                                        ePoint2.Add(new Point(Convert.ToDouble(stringManager[u]), Convert.ToDouble(stringManager[u + 1])));
-                                                        ePoint2_lastPoint = new Point(Convert.ToDouble(stringManager[u]), Convert.ToDouble(stringManager[u + 1]));
-                                                        ePoint2Buffer.Add(new Point(Convert.ToDouble(stringManager[u]), Convert.ToDouble(stringManager[u + 1])));
+                                                        ePoint2.Add(new Point(Convert.ToDouble(fields[u]), Convert.ToDouble(fields[u + 1])));
+                                                        ePoint2_lastPoint = new Point(Convert.ToDouble(fields[u]), Convert.ToDouble(fields[u + 1]));
+                                                        ePoint2Buffer.Add(new Point(Convert.ToDouble(fields[u]), Convert.ToDouble(fields[u + 1])));
                                                         if (ePoint2.Count > 1)
                                                         {
                                                             var index_ePoint2 = ePoint2.Count;
@@ -1139,14 +1134,14 @@ namespace twoCanvas
                                                             // right touch's jumped point continues stroke 1's
                                                             // old end and the previous right point continues
                                                             // stroke 2's end.
-                                                            if (Math.Abs(twoPointDistance) <= twoPointsDistance)
+                                                            if (Math.Abs(xGap) <= twoPointsDistance)
                                                             {
                                                                 if (Math.Abs(ePoint2[index_ePoint2 - 1].X - ePoint2[index_ePoint2 - 2].X) < twoPointsDistance * 2.5)
                                                                 {
                                                                     if (Math.Abs(ePoint2[index_ePoint2 - 1].Y - ePoint2[index_ePoint2 - 2].Y) > twoPointsDistance)
                                                                     {
-                                                                        Point GetPointBufferA = ePoint2[index_ePoint2 - 1];
-                                                                        Point GetPointBufferB = ePoint2[index_ePoint2 - 2];
+                                                                        Point swappedPoint = ePoint2[index_ePoint2 - 1];
+                                                                        Point previousPoint = ePoint2[index_ePoint2 - 2];
                                                                         ePoint2.RemoveAt(index_ePoint2 - 1);
                                                                         ePoint2Buffer.RemoveAt(ePoint2Buffer.Count - 1);
                                                                         save_ePoint_lastPoint();
@@ -1184,16 +1179,16 @@ namespace twoCanvas
                                                                         ePoint2Buffer.Clear();
                                                                         src_eP_Buffer.Clear();
                                                                         src_eP2_Buffer.Clear();
-                                                                        if (Math.Abs(GetPointBufferA.X - ePoint_lastPoint.X) < 60 && Math.Abs(GetPointBufferA.Y - ePoint_lastPoint.Y) < 60)
+                                                                        if (Math.Abs(swappedPoint.X - ePoint_lastPoint.X) < 60 && Math.Abs(swappedPoint.Y - ePoint_lastPoint.Y) < 60)
                                                                         {
-                                                                            ePoint2.Add(GetPointBufferA);
+                                                                            ePoint2.Add(swappedPoint);
                                                                             ePoint2.Add(ePoint_lastPoint);
                                                                         }
 
-                                                                        if (Math.Abs(GetPointBufferB.X - ePoint2_lastPoint.X) < 60 && Math.Abs(GetPointBufferB.Y - ePoint2_lastPoint.Y) < 60)
+                                                                        if (Math.Abs(previousPoint.X - ePoint2_lastPoint.X) < 60 && Math.Abs(previousPoint.Y - ePoint2_lastPoint.Y) < 60)
                                                                         {
                                                                             ePoint.Add(ePoint2_lastPoint);
-                                                                            ePoint.Add(GetPointBufferB);
+                                                                            ePoint.Add(previousPoint);
                                                                         }
 
                                                                         save_ePoint_lastPoint();
@@ -1227,7 +1222,7 @@ namespace twoCanvas
                                                             // before both sides are reset.
                                                             if (Math.Abs(ePoint2[index_ePoint2 - 1].X - ePoint2[index_ePoint2 - 2].X) > arrayPointDistance || Math.Abs(ePoint2[index_ePoint2 - 1].Y - ePoint2[index_ePoint2 - 2].Y) > arrayPointDistance)
                                                             {
-                                                                Point GetPointBuffer = ePoint2[index_ePoint2 - 1];
+                                                                Point jumpedPoint = ePoint2[index_ePoint2 - 1];
                                                                 ePoint2.RemoveAt(index_ePoint2 - 1);
                                                                 ePoint2_lastPoint = ePoint2[ePoint2.Count - 1];
                                                                 ePoint2Buffer.RemoveAt(ePoint2Buffer.Count - 1);
@@ -1253,13 +1248,13 @@ namespace twoCanvas
                                                                 ePoint2Buffer.Clear();
                                                                 src_eP_Buffer.Clear();
                                                                 src_eP2_Buffer.Clear();
-                                                                ePoint2.Add(GetPointBuffer);
-                                                                ePoint2_lastPoint = GetPointBuffer;
-                                                                ePoint2Buffer.Add(GetPointBuffer);
+                                                                ePoint2.Add(jumpedPoint);
+                                                                ePoint2_lastPoint = jumpedPoint;
+                                                                ePoint2Buffer.Add(jumpedPoint);
                                                                 if (DebugMode == true)
                                                                 {
                                                                     frmCheck.list_eP.Items.Insert(0, "Null");
-                                                                    frmCheck.list_eP2.Items.Insert(0, "ep2 points array >30 - remove && restart (" + GetPointBuffer.X + "," + GetPointBuffer.Y + ")");
+                                                                    frmCheck.list_eP2.Items.Insert(0, "ep2 points array >30 - remove && restart (" + jumpedPoint.X + "," + jumpedPoint.Y + ")");
                                                                 }
                                                             }
                                                         }
@@ -1300,7 +1295,7 @@ namespace twoCanvas
                                                 }
                                                 else if (VirtualDraw == false && VirtualDraw2 == false)
                                                 {
-                                                    CheckArea3(Convert.ToInt32(stringManager[u]), Convert.ToInt32(stringManager[u + 1]));
+                                                    CheckArea3(Convert.ToInt32(fields[u]), Convert.ToInt32(fields[u + 1]));
                                                 }
                                             }
                                         }
