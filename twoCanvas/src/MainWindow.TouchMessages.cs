@@ -33,7 +33,7 @@ namespace twoCanvas
 
             switch (msg)
             {
-                #region VideoTimeSync
+                #region TouchPackets
                 case WM_COPYDATA: ////Receive data from another application
                     newString = string.Empty;
                     cds = (COPYDATASTRUCT)Marshal.PtrToStructure(lParam, typeof(COPYDATASTRUCT));
